@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+///<summary>
+///Register new portret UI elements
+///</summary> 
+public enum UInames
+{
+    /// <summary>
+    /// Values index GUIs and portretGUIs by position. New names go at the end, and both lists need
+    /// a slot at that index.
+    /// </summary>
+    Gold,
+    Turn,
+    ShopButton,
+    ShopPanel,
+    Toggler,
+    Music,
+    MusicNote,
+    ComicsLayout,
+    LevelPanel,
+    ComicsManager,
+    SwitchLayout,
+    Comics,
+    BuyDialog,
+    CongratulationTextTransform,
+    LevelComplete,
+    LevelPanelUI,
+    SwitchLayouter,
+    PauseMenu,
+    ResetButton,
+    OhMyGosh,
+    AskForReview,
+    SmileyEmoji,
+    NotificationEnabler,
+}
+
+public class GUIElementSwitch : MonoBehaviour {
+    public static GUIElementSwitch theSwitch;
+
+    public List<GameObject> GUIs;
+
+    public List<GameObject> portretGUIs;
+
+    public event Action OnFinishUIAnim;
+
+    /// <summary>
+    /// Raising an event with no handlers does nothing.
+    /// </summary>
+    public void AnimsFinished()
+    {
+        if (OnFinishUIAnim != null)
+            OnFinishUIAnim();
+    }
+
+    public event Action OnQuitBlock;
+
+    public void BlockQuit()
+    {
+        if (OnQuitBlock != null)
+            OnQuitBlock();
+    }
+
+    void Awake()
+    {
+        theSwitch = this;
+    }
+
+    public void Play (UInames uin) 
+    {
+        // In portrait, the portrait element is used when present, otherwise the landscape one.
+        if (LadscapeToPortrait.landscapeToPortrait.isLandscape || (portretGUIs[(int)uin] == null))
+            GUIs[(int)uin].GetComponent<AnimateUI>().Play();
+        else
+            portretGUIs[(int)uin].GetComponent<AnimateUI>().Play();
+    }
+
+    /// <summary>
+    /// Toggles only the element that Element would return, so the other layout's copy keeps its
+    /// state.
+    /// </summary>
+    public void Switch  (UInames uin, bool b) { if (!LadscapeToPortrait.landscapeToPortrait.isLandscape && portretGUIs[(int)uin] != null) portretGUIs[(int)uin].SetActive(b); else GUIs[(int)uin].SetActive(b); }
+    public GameObject Element (UInames uin) 
+    {
+        if (LadscapeToPortrait.landscapeToPortrait.isLandscape || (portretGUIs[(int)uin] == null))
+            return GUIs[(int)uin];
+        else
+            return portretGUIs[(int)uin];
+    }
+
+    public bool isActive(UInames uin) {
+        if (!LadscapeToPortrait.landscapeToPortrait.isLandscape && portretGUIs[(int)uin] != null)
+            return portretGUIs[(int)uin].activeSelf; 
+        else 
+            return GUIs[(int)uin].activeSelf; }
+
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
