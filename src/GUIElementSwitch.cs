@@ -2,40 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-///<summary>
-///Register new portret UI elements
-///</summary> 
-public enum UInames
-{
-    /// <summary>
-    /// Values index GUIs and portretGUIs by position. New names go at the end, and both lists need
-    /// a slot at that index.
-    /// </summary>
-    Gold,
-    Turn,
-    ShopButton,
-    ShopPanel,
-    Toggler,
-    Music,
-    MusicNote,
-    ComicsLayout,
-    LevelPanel,
-    ComicsManager,
-    SwitchLayout,
-    Comics,
-    BuyDialog,
-    CongratulationTextTransform,
-    LevelComplete,
-    LevelPanelUI,
-    SwitchLayouter,
-    PauseMenu,
-    ResetButton,
-    OhMyGosh,
-    AskForReview,
-    SmileyEmoji,
-    NotificationEnabler,
-}
-
 public class GUIElementSwitch : MonoBehaviour {
     public static GUIElementSwitch theSwitch;
 
