@@ -632,7 +632,7 @@ private void ShowSmallBanner()
 	}
 	
 	public void TakeGem(Gem g) {
-		if ((g.IamHelpKiller)&(GameObject.Find("HintComet").GetComponent<Comet>().isShown))
+		if ((g.IamHelpKiller)&&(GameObject.Find("HintComet").GetComponent<Comet>().isShown))
 			KillHelp();
 		g.NormalizeSpin();
 		if (gemsToGen > 0) {

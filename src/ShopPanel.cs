@@ -19,7 +19,7 @@ public class ShopPanel : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		if (isSet) return;
+		if (isSet || !SwitchGui.switchgui.shopActive) return;
 		isSet = true;
 		foreach (BuyButton b in buttons) {
 			b.SetButton();

@@ -38,7 +38,6 @@ namespace UnityEngine
 				SetParentRaw(value);
 				position = p;
 				rotation = r;
-				if (gameObject.inScene && gameObject.activeInHierarchy && !gameObject.awoken) Engine.Wake(gameObject);
 			}
 		}
 		public Transform root { get { return parentField == null ? this : parentField.root; } }

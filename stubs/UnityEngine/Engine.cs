@@ -49,6 +49,9 @@ namespace UnityEngine
 		/// <summary>host: load a scene now, as the start of the program does.</summary>
 		public static void Load(int index) { DoLoad(index); }
 
+		/// <summary>host: the active objects of the scene, in the order they were made.</summary>
+		public static List<GameObject> Active() { return objects.Where(g => g.activeInHierarchy).ToList(); }
+
 		/// <summary>host: run seconds of frames.</summary>
 		public static void Run(float seconds)
 		{
@@ -175,7 +178,11 @@ namespace UnityEngine
 			foreach (GameObject o in Hierarchy(g).ToArray())
 			{
 				if (!o.awoken) continue;
-				foreach (Component c in o.components.ToArray()) if (c is Behaviour b && b.enabled) Call(c, "OnDisable");
+				foreach (Component c in o.components.ToArray())
+				{
+					if (c is Behaviour b && b.enabled) Call(c, "OnDisable");
+					if (c is Collider col) Physics.Drop(col);
+				}
 				foreach (Coroutine co in coroutines) if (co.owner.gameObject == o) co.done = true;
 			}
 		}
@@ -316,6 +323,19 @@ namespace UnityEngine
 					if (!engine && !serialized) continue;
 					if (f.IsNotSerialized) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
+				}
+		}
+
+		/// <summary>As Unity's serializer does, empty lists, arrays and strings where a serialized field holds none.</summary>
+		internal static void FillSerialized(Component c)
+		{
+			for (Type t = c.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.GetValue(c) != null || !(f.IsPublic || f.GetCustomAttribute<SerializeField>() != null)) continue;
+					if (f.FieldType == typeof(string)) f.SetValue(c, "");
+					else if (f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
 				}
 		}
 

@@ -100,6 +100,7 @@ namespace UnityEngine
 				transform = t;
 			}
 			else components.Add(c);
+			Engine.FillSerialized(c);
 			c.gameObject = this;
 			c.name = name;
 			if (awoken && activeInHierarchy && inScene) Engine.WakeComponent(c);

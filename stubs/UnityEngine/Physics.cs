@@ -24,7 +24,13 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
+		bool enabledField = true;
+		/// <summary>Switching it off drops its contacts, without OnTriggerExit.</summary>
+		public bool enabled
+		{
+			get { return enabledField; }
+			set { enabledField = value; if (!value) Physics.Drop(this); }
+		}
 		public bool isTrigger;
 		public PhysicMaterial material;
 		public Rigidbody attachedRigidbody
@@ -53,6 +59,11 @@ namespace UnityEngine
 		public static float gravity = -9.81f;
 		internal static HashSet<(BoxCollider, BoxCollider)> contacts = new HashSet<(BoxCollider, BoxCollider)>();
 		const float eps = 1e-4f;
+
+		internal static void Drop(Collider c)
+		{
+			contacts.RemoveWhere(p => p.Item1 == c || p.Item2 == c);
+		}
 
 		static bool Live(BoxCollider c) { return c.enabled && !c.destroyed && c.gameObject.activeInHierarchy; }
 		static bool Overlap(float a0, float a1, float b0, float b1) { return a0 < b1 - eps && b0 < a1 - eps; }
