@@ -18,7 +18,7 @@ public static class Program
 {
 	static readonly string[] windows = { "StartMessage", "StartMessagePortrait", "LandscapePanel", "PortraitPanel", "DownPanel", "FinalWindow",
 		"BuyWindow", "CompitWindow", "StopCompitWindow", "CompitFinal", "GoldPanel", "GoldDialog", "GoldGot", "Loading", "Shop Panel",
-		"ShopPortrait", "MenuPanel", "Map", "FacebookGUI", "Fin", "Stamp" };
+		"ShopPortrait", "MenuPanel", "Map", "FacebookGUI", "Fin", "Stamp", "Helper0", "Helper1", "Helper2", "Helper3", "ParticleComet" };
 
 	public static int Main(string[] args)
 	{
@@ -70,6 +70,10 @@ public static class Program
 				Screen.width = int.Parse(wh[0]);
 				Screen.height = int.Parse(wh[1]);
 				Engine.Frame();
+				return null;
+			case "dbg":
+				foreach (Gem g in Board.board.gems.Take(3)) Console.WriteLine(g.mynumber + " " + g.transform.position + " static=" + g.isStatic + " kin=" + g.GetComponent<Rigidbody>().isKinematic + " col=" + g.GetComponent<BoxCollider>().enabled);
+				foreach (BoxCollider b in Objects<BoxCollider>().Where(b => !b.isTrigger && b.GetComponent<Gem>() == null)) Console.WriteLine(b.name + " " + b.enabled + " " + b.transform.position);
 				return null;
 			case "show":
 				Console.Write(Show());

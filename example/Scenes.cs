@@ -275,7 +275,7 @@ public static class Scenes
 		Set(turnsImage.GetComponent<AnimateUI>(), "animator", Anim(turnsImage, null, "AnimateUI", 0.5f, Events(), "LastTurns", 0.5f, Events()));
 		turnsImage.GetComponent<TransfrofmImage>().landscapeSprite = new Sprite { name = "TurnsLandscape" };
 		turnsImage.GetComponent<TransfrofmImage>().portraitSprite = new Sprite { name = "TurnsPortrait" };
-		GameObject turns = Element(UInames.TurnsLeftUI, Label("TurnsLeftUI", landscape, "", null));
+		GameObject turns = Element(UInames.TurnsLeftUI, Label("TurnsLeftUI", canvas, "", null));
 		turns.AddComponent<ResizeTextToScreen>();
 		Set(turns.AddComponent<TurnsLeftCount>(), "turnesLeftImage", turnsImage);
 		turns.AddComponent<ShowHintoOnMe>();
@@ -354,7 +354,7 @@ public static class Scenes
 		sg.compitCaptionWin = Label("CompitWin", sg.compitWindow, "You won!", translate);
 		sg.compitCaptionFail = Label("CompitFail", sg.compitWindow, "You lost", translate);
 		portraitPanel.GetComponent<ThrowChlids>().Childs = new List<GameObject>();
-		landscape.GetComponent<ThrowChlids>().Childs = new List<GameObject> { guis[(int)UInames.LevelName], targetPanel, turnsImage, turns };
+		landscape.GetComponent<ThrowChlids>().Childs = new List<GameObject> { guis[(int)UInames.LevelName], targetPanel, turnsImage };
 	}
 
 	static GameObject StartWindow(string name, GameObject canvas, bool landscape, List<GameObject> translate)

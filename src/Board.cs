@@ -1031,9 +1031,9 @@ private void ShowSmallBanner()
 				source.Play();
 			}
 
+			GUIElementSwitch.theSwitch.Switch(UInames.StartMessage,true);
             if (OnLevelFailed!=null)
             {
-				GUIElementSwitch.theSwitch.Switch(UInames.StartMessage,true);
 				OnLevelFailed();
 			}
 			GameObject.Find("DownHolder").GetComponent<BottomHolder>().Activate(false);

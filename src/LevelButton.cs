@@ -130,6 +130,14 @@ public class LevelButton : MonoBehaviour
 		}
 	}
 
+    /// <summary>
+    /// The slot's indicator takes the level's type, which the map's hint reads.
+    /// </summary>
+    void SetIndicatorColor()
+    {
+        button.GetComponent<ComboIndicator>().SetColor(type);
+    }
+
     public void UnLockMe()
     {
         MainMenu.mainMenu.ActivateUnlock(level);
@@ -188,6 +196,7 @@ public class LevelButton : MonoBehaviour
             }
             
             button.GetComponent<Image>().color = GemColors.gemColors.GetColor(type);
+            SetIndicatorColor();
             // Green and Orange levels show the info icon instead of a name.
             if (type == "Green" || type == "Orange")
             {
