@@ -71,10 +71,6 @@ public static class Program
 				Screen.height = int.Parse(wh[1]);
 				Engine.Frame();
 				return null;
-			case "dbg":
-				foreach (Gem g in Board.board.gems.Take(3)) Console.WriteLine(g.mynumber + " " + g.transform.position + " static=" + g.isStatic + " kin=" + g.GetComponent<Rigidbody>().isKinematic + " col=" + g.GetComponent<BoxCollider>().enabled);
-				foreach (BoxCollider b in Objects<BoxCollider>().Where(b => !b.isTrigger && b.GetComponent<Gem>() == null)) Console.WriteLine(b.name + " " + b.enabled + " " + b.transform.position);
-				return null;
 			case "show":
 				Console.Write(Show());
 				return null;

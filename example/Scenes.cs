@@ -50,7 +50,8 @@ public static class Scenes
 			foreach (string part in line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				int eq = part.IndexOf('=');
-				l[part.Substring(0, eq)] = part.Substring(eq + 1).Replace('_', ' ');
+				string key = part.Substring(0, eq);
+				l[key] = key == "kind" ? part.Substring(eq + 1) : part.Substring(eq + 1).Replace('_', ' ');
 			}
 			list.Add(l);
 		}

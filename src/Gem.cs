@@ -909,6 +909,7 @@ public class Gem : MonoBehaviour
             if (!wasStatic & isStatic)
             {
                 Board.board.idletime = Time.time;
+                Board.board.PlayFallSound();
 
                 ResetNeighbours();
 
