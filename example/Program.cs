@@ -22,7 +22,7 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
-		string save = Path.Combine(Path.GetTempPath(), "colour-game-save");
+		string save = Path.Combine(Path.GetTempPath(), "colour-game-" + Guid.NewGuid().ToString("N"));
 		string levels = Path.Combine(AppContext.BaseDirectory, "levels.txt");
 		bool compit = false;
 		for (int i = 0; i < args.Length; i++)

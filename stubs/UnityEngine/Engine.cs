@@ -41,6 +41,7 @@ namespace UnityEngine
 		/// <summary>host: forget everything, as a new start of the program.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in objects.ToArray()) DestroyObject(g);
 			objects.Clear(); toDestroy.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear();
 			sceneIndexes.Clear(); assets.Clear(); exceptions.Clear(); loading = null;
 			Time.time = 0; Application.loadedLevel = 0; Physics.contacts.Clear(); Resources.loaded.Clear();

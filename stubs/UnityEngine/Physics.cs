@@ -68,12 +68,16 @@ namespace UnityEngine
 		static bool Live(BoxCollider c) { return c.enabled && !c.destroyed && c.gameObject.activeInHierarchy; }
 		static bool Overlap(float a0, float a1, float b0, float b1) { return a0 < b1 - eps && b0 < a1 - eps; }
 
+		class Box { public BoxCollider c; public Vector3 min, max; public Rigidbody body; }
+
 		internal static void Step(float dt)
 		{
-			List<BoxCollider> all = new List<BoxCollider>();
+			Dictionary<BoxCollider, Box> boxes = new Dictionary<BoxCollider, Box>();
 			foreach (GameObject g in Engine.objects)
-				if (g.activeInHierarchy) foreach (Component c in g.components) if (c is BoxCollider b && Live(b)) all.Add(b);
-			List<BoxCollider> solid = all.Where(c => !c.isTrigger).ToList();
+				if (g.activeInHierarchy)
+					foreach (Component c in g.components)
+						if (c is BoxCollider b && Live(b)) boxes[b] = new Box { c = b, min = b.min, max = b.max, body = b.attachedRigidbody };
+			List<Box> solid = boxes.Values.Where(x => !x.c.isTrigger).ToList();
 			HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
 
 			// Falling bodies, lowest first, so that a column settles in one step.
@@ -84,31 +88,31 @@ namespace UnityEngine
 			{
 				BoxCollider own = r.GetComponent<BoxCollider>();
 				if (r.isKinematic || (r.constraints & RigidbodyConstraints.FreezePositionY) != 0) { r.velocity = Vector3.zero; continue; }
-				if (own == null || !Live(own))
-				{
-					r.velocity.y += gravity * dt;
-					r.transform.position += new Vector3(0, r.velocity.y * dt, 0);
-					continue;
-				}
-				Vector3 min = own.min, max = own.max;
-				BoxCollider support = null;
-				float top = float.NegativeInfinity;
-				foreach (BoxCollider c in solid)
-				{
-					if (c.attachedRigidbody == r) continue;
-					Vector3 cmin = c.min, cmax = c.max;
-					if (!Overlap(min.x, max.x, cmin.x, cmax.x) || !Overlap(min.z, max.z, cmin.z, cmax.z)) continue;
-					if (cmax.y <= min.y + 0.01f && cmax.y > top) { top = cmax.y; support = c; }
-				}
 				r.velocity.y += gravity * dt;
 				float fall = r.velocity.y * dt;
-				if (support != null && min.y + fall <= top + eps)
+				if (own == null || !boxes.TryGetValue(own, out Box me))
 				{
-					r.transform.position += new Vector3(0, top - min.y, 0);
-					r.velocity = Vector3.zero;
-					now.Add((own, support));
+					r.transform.position += new Vector3(0, fall, 0);
+					continue;
 				}
-				else r.transform.position += new Vector3(0, fall, 0);
+				Box support = null;
+				float top = float.NegativeInfinity;
+				foreach (Box c in solid)
+				{
+					if (c.body == r || !Overlap(me.min.x, me.max.x, c.min.x, c.max.x) || !Overlap(me.min.z, me.max.z, c.min.z, c.max.z)) continue;
+					if (c.max.y <= me.min.y + 0.01f && c.max.y > top) { top = c.max.y; support = c; }
+				}
+				float move = fall;
+				if (support != null && me.min.y + fall <= top + eps)
+				{
+					move = top - me.min.y;
+					r.velocity = Vector3.zero;
+					now.Add((own, support.c));
+				}
+				if (move == 0) continue;
+				r.transform.position += new Vector3(0, move, 0);
+				foreach (Box x in boxes.Values)
+					if (x.body == r) { x.min.y += move; x.max.y += move; }
 			}
 			foreach ((BoxCollider a, BoxCollider b) in now)
 				if (!contacts.Contains((a, b)))
@@ -121,22 +125,21 @@ namespace UnityEngine
 			// switched off loses its overlaps silently.
 			List<(BoxCollider, BoxCollider)> ended = new List<(BoxCollider, BoxCollider)>();
 			foreach ((BoxCollider t, BoxCollider o) in contacts)
-				if (t.isTrigger && Live(t) && Live(o) && !Touch(t, o)) ended.Add((t, o));
-			foreach (BoxCollider t in all.Where(c => c.isTrigger))
-				foreach (BoxCollider o in all)
-					if (o != t && (o.attachedRigidbody == null || o.attachedRigidbody != t.attachedRigidbody) && Touch(t, o))
+				if (t.isTrigger && boxes.TryGetValue(t, out Box bt) && boxes.TryGetValue(o, out Box bo) && !Touch(bt, bo)) ended.Add((t, o));
+			foreach (Box t in boxes.Values.Where(x => x.c.isTrigger))
+				foreach (Box o in boxes.Values)
+					if (o != t && (o.body == null || o.body != t.body) && Touch(t, o))
 					{
-						now.Add((t, o));
-						if (!contacts.Contains((t, o))) Engine.Send(t.gameObject, "OnTriggerEnter", o, false);
+						now.Add((t.c, o.c));
+						if (!contacts.Contains((t.c, o.c))) Engine.Send(t.c.gameObject, "OnTriggerEnter", o.c, false);
 					}
 			foreach ((BoxCollider t, BoxCollider o) in ended) Engine.Send(t.gameObject, "OnTriggerExit", o, false);
 			contacts = now;
 		}
 
-		static bool Touch(BoxCollider a, BoxCollider b)
+		static bool Touch(Box a, Box b)
 		{
-			Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
-			return Overlap(amin.x, amax.x, bmin.x, bmax.x) && Overlap(amin.y, amax.y, bmin.y, bmax.y) && Overlap(amin.z, amax.z, bmin.z, bmax.z);
+			return Overlap(a.min.x, a.max.x, b.min.x, b.max.x) && Overlap(a.min.y, a.max.y, b.min.y, b.max.y) && Overlap(a.min.z, a.max.z, b.min.z, b.max.z);
 		}
 	}
 }

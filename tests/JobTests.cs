@@ -1,0 +1,190 @@
+// One test for each job in DESIGN.md, played through the example's scenes.
+using System.IO;
+using System.Linq;
+using Facebook.Unity;
+using OnePF;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using Xunit;
+using static Play;
+
+public class JobTests
+{
+	[Fact]
+	public void LevelMap_ShowsStates_PagesAndLoadsASlotBehindTheLoadingScreen()
+	{
+		using Play p = new Play();
+		Control.tries[1] = 2;
+		Control.skipedLevels.Add(2);
+		Control.openedLevel = 3;
+		Control.Save();
+		p.Restart();
+		string map = Screen();
+		Assert.Contains("Level0: level 1 (Yellow), completed in 2 tries", map);
+		Assert.Contains("Level1: level 2 (Green), skipped", map);
+		Assert.Contains("Level2: level 3 (Blue), open", map);
+		p.Do("click NextPage");
+		Assert.Contains("Level0: level 4 (Red), locked", Screen());
+		p.Do("click PreviousPage", "click Level2");
+		Assert.NotNull(Find("Loading"));
+		p.Do("wait 3");
+		Assert.Equal(4, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void Unlock_OpensTheNextLevelForGold_OrAsksForMoreKeys()
+	{
+		using Play p = new Play();
+		p.Do("click Lock1");
+		Assert.Equal(80, Control.gold);
+		Assert.Contains("Level1: level 2 (Green), open", Screen());
+		Assert.Contains(1, Control.skipedLevels);
+		Control.gold = 10;
+		p.Do("click Lock2");
+		Assert.Equal(10, Control.gold);
+		Assert.False(Control.isLevelOpened(3));
+		Assert.Equal("You need more keys!", Text("Status"));
+	}
+
+	[Fact]
+	public void StartLevel_BuildsTheBoard_GemsRest_WindowOpensAndClosingWakesTheGame()
+	{
+		using Play p = new Play();
+		p.Level(1, closeWindow: false);
+		Assert.Equal(20, TheBoard.gems.Count);
+		Assert.Equal("Yellow", Gem(0).color);
+		Assert.Equal("Dark blue", Gem(15).color);
+		Assert.All(TheBoard.gems, g => Assert.True(g.isStatic));
+		Assert.Equal(-2, Gem(4).YCoord);
+		Assert.Equal("Level 1", Text("Caption"));
+		Assert.Equal("3 Orange", Text("Target"));
+		Assert.False(Camera.main.GetComponent<PhysicsRaycaster>().enabled);
+		p.Do("click StartMessage", "wait 1");
+		Assert.True(Camera.main.GetComponent<PhysicsRaycaster>().enabled);
+		Assert.Null(Find("StartMessage"));
+		Assert.Equal("5", Text("TurnsLeftUI"));
+		Assert.Equal("3", Text("TargetLeftUI"));
+	}
+
+	[Fact]
+	public void ColouringMove_MixesTheLine_ShowsTheMatchBeingBuilt_AndSpendsATurn()
+	{
+		using Play p = new Play();
+		p.Level(1);
+		Gem(0).GemEnter();
+		Gem(0).GemDrag();
+		p.Do("wait 0.05");
+		foreach (int n in new[] { 1, 2, 3 }) { Gem(n).GemEnter(); p.Do("wait 0.05"); }
+		Assert.Equal("+3", Text("CurrentMatch"));
+		Gem(0).GemUp();
+		Assert.Equal(4, TheBoard.turnsLeft);
+		Assert.Equal("Orange", Gem(2).color);
+		p.Do("drag 5 6");
+		Assert.Equal("Dark blue", Gem(6).color);
+		Assert.Equal(3, TheBoard.turnsLeft);
+	}
+
+	[Fact]
+	public void Match_TakesTheGems_CountsTheTarget_DropsNewGems_AndLightsTheCombo()
+	{
+		using Play p = new Play();
+		p.Level(1);
+		p.Do("drag 0 3", "wait 0.2");
+		Assert.True(Gem(1).isRotating);
+		p.Do("wait 0.8");
+		Assert.Equal(0, TheBoard.TargetLeft);
+		Assert.Equal("0", Text("TargetLeftUI"));
+		Assert.Equal(3f, Find("TargetSlider").GetComponent<Slider>().value);
+		Assert.Equal(1, Find("Combo").GetComponent<Combo>().ComboCount);
+		Assert.All(new[] { 1, 2, 3 }, n => Assert.Equal(1, Gem(n).YCoord));
+		Assert.All(new[] { 6, 7, 8 }, n => Assert.Equal(-2, Gem(n).YCoord));
+	}
+
+	[Fact]
+	public void WhiteToWhite_TakesTheGemsBetween()
+	{
+		using Play p = new Play();
+		p.Level(1);
+		Gem(0).ChangeColor("White");
+		Gem(3).ChangeColor("White");
+		p.Do("drag 0 3", "wait 2");
+		Assert.Equal(4, TheBoard.turnsLeft);
+		Assert.All(new[] { 0, 1, 2, 3 }, n => Assert.True(Gem(n).YCoord >= 0));
+		Assert.Equal(-2, Gem(4).YCoord);
+	}
+
+	[Fact]
+	public void Holes_TurnBlack_AndHoldTheGemsAboveWhileAGapIsOpen()
+	{
+		using Play p = new Play();
+		p.Level(3);
+		Assert.True(Gem(7).isHole);
+		Assert.Equal("Black", Gem(7).color);
+		p.Do("drag 0 3");
+		bool held = false;
+		for (int i = 0; i < 60 && !held; i++) { p.Do("wait 0.05"); held = Gem(22).isFrozen; }
+		Assert.True(held);
+		p.Do("wait 3");
+		Assert.Equal(-1, Gem(7).YCoord);
+		Assert.False(Gem(22).isFrozen);
+		Assert.Equal(5, TheBoard.gems.Count(g => g.XCoord == Gem(7).XCoord));
+	}
+
+	[Fact]
+	public void Win_SavesProgress_ShowsTheFinalWindow_ThenAReplayGoesStraightOn()
+	{
+		using Play p = new Play();
+		p.Level(1);
+		p.Do("drag 0 3", "wait 4");
+		Assert.NotNull(Find("FinalWindow"));
+		Assert.Equal("Brilliant!", Text("Congratulation"));
+		Assert.Equal(1, Find("TriesAnim").GetComponent<Animator>().GetInteger("tries"));
+		Assert.Contains("tries\t1:1", File.ReadAllText(Path.Combine(p.save, "playerprefs.txt")));
+		Assert.True(Control.isLevelOpened(2));
+		p.Level(1);
+		p.Do("drag 0 3", "wait 6");
+		Assert.Equal(3, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void Lose_PlaysTheFailSound_SaysSo_CountsTheTry_AndReloads()
+	{
+		using Play p = new Play();
+		p.Level(1);
+		p.Do("click RestartButton", "wait 1");
+		Assert.Equal("Fail", TheBoard.source.clip.name);
+		Assert.NotNull(Find("LevelFailed"));
+		p.Do("wait 3");
+		Assert.Equal(5, TheBoard.turnsLeft);
+		Assert.Contains("fails\t1:1", File.ReadAllText(Path.Combine(p.save, "playerprefs.txt")));
+	}
+
+	[Fact]
+	public void ExtraMove_ForGold_OrTheGoldPanel()
+	{
+		using Play p = new Play();
+		p.Level(5);
+		p.Do("drag 0 1", "wait 1", "click PlusMoveButton", "click BuyOk");
+		Assert.Equal(2, TheBoard.turnsLeft);
+		Assert.Equal(95, Control.gold);
+		Control.gold = 0;
+		p.Do("drag 4 5", "wait 1", "click PlusMoveButton", "click BuyOk");
+		Assert.Equal(1, TheBoard.turnsLeft);
+		Assert.NotNull(Find("GoldPanel"));
+	}
+
+	[Fact]
+	public void Help_ShowsTheScriptedMove_AndADifferentMoveReopensTheWindow()
+	{
+		using Play p = new Play();
+		p.Level(2);
+		p.Do("wait 3", "click ShowTurnButton", "click BuyOk", "wait 0.5");
+		Assert.Equal(90, Control.gold);
+		Assert.Equal(0, Control.helps[2]);
+		Assert.NotNull(Find("Helper0"));
+		Assert.Equal(Gem(0).transform.position.x, Find("Helper0").transform.position.x);
+		p.Do("drag 4 7", "wait 1");
+		Assert.NotNull(Find("HelpIgnored"));
+	}
+}
