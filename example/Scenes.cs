@@ -151,7 +151,7 @@ public static class Scenes
 		SwitchGui sg = canvas.GetComponent<SwitchGui>();
 		PlayClick pc = canvas.GetComponent<PlayClick>();
 		pc.ClickSound = Clip("Click"); pc.NoClickSound = Clip("NoClick"); pc.goldFall = Clip("GoldFall");
-		sg.source = canvas.GetComponent<AudioSource>();
+		sg.source = Obj("CoinSound", canvas, typeof(AudioSource)).GetComponent<AudioSource>();
 		sg.coinclip = Clip("Coin");
 		sg.LevelPanelOnBoard = menu;
 

@@ -270,6 +270,8 @@ public class GameControl : MonoBehaviour
 	public void changeskin(int id)
 	{
 		currentSkinId = id;
+		skinid = id;
+		Save();
 		foreach (ISkinner s in objectstoskin) s.changeskin(id);
 	}
 
@@ -313,6 +315,7 @@ public class GameControl : MonoBehaviour
 		else if (!purchases.Contains(p.Sku)) purchases.Add(p.Sku);
 		Save();
 		LogEvent("Purchase", new Dictionary<string, string> { { "SKU: ", p.Sku } });
+		OpenIAB.queryInventory(SKU);
 		SwitchGui.switchgui.ThanksForPurchase();
 		SwitchGui.switchgui.CheckPurchases();
 	}

@@ -187,4 +187,106 @@ public class JobTests
 		p.Do("drag 4 7", "wait 1");
 		Assert.NotNull(Find("HelpIgnored"));
 	}
+
+	[Fact]
+	public void HintComet_ShowsOnItsGem_BlinksItsText_AndStopsItself()
+	{
+		using Play p = new Play();
+		p.Level(4);
+		GameObject comet = Find("ParticleComet");
+		Assert.NotNull(comet);
+		Assert.Equal(Gem(27).transform.position.x, comet.transform.position.x);
+		p.Do("wait 13");
+		Assert.False(comet.GetComponent<ParticleSystem>().isPlaying);
+		p.Level(3);
+		Color before = Find("TurnsLeftUI").GetComponent<Text>().color;
+		p.Do("wait 1");
+		Assert.NotEqual(before, Find("TurnsLeftUI").GetComponent<Text>().color);
+	}
+
+	[Fact]
+	public void Competition_RestartsForGold_StopsWithTheFailWindow_AndWinsBackToTheMenu()
+	{
+		using Play p = new Play(compit: true);
+		p.Level(1);
+		Assert.Null(Find("Restart"));
+		p.Do("click CompitButton", "click CompitOk", "wait 1");
+		Assert.Equal(90, Control.gold);
+		p.Do("click StartMessage", "wait 1", "click StopCompitButton", "click StopCompitOk");
+		Assert.NotNull(Find("CompitFail"));
+		p.Do("wait 3");
+		Assert.Equal(1, Application.loadedLevel);
+		p.Level(1);
+		p.Do("drag 0 3", "wait 2");
+		Assert.NotNull(Find("CompitWin"));
+		p.Do("wait 3");
+		Assert.Equal(1, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void Shop_SlidesThePiecesAway_ShowsStorePrices_BuysAndGreysOwnedItems()
+	{
+		StoreStandIn.Clear();
+		using Play p = new Play();
+		StoreStandIn.AddProduct("gold_100", "0.99", "USD");
+		p.Restart();
+		p.Level(1);
+		p.Do("click GoldButton", "click MoreGoldButton");
+		Assert.Equal("Buy 0.99USD", Text("BuyGoldText"));
+		p.Do("click CloseGold", "click CloseGoldPanel");
+		float z = Gem(0).Sphere.transform.position.z;
+		p.Do("click ShopButton", "wait 0.1");
+		Assert.True(Gem(0).Sphere.transform.position.z > z);
+		p.Do("wait 2");
+		Assert.NotNull(Find("Shop Panel"));
+		Assert.NotNull(Find("Button Item1"));
+		Assert.Equal("0.99USD", Text("ItemPrice0"));
+		Assert.Equal("--", Text("ItemPrice1"));
+		p.Do("click Item0");
+		Assert.False(Find("Button Item0").GetComponent<MoveZ>().NotClicked);
+		Assert.Equal("The purchase failed.", Text("Status"));
+		StoreStandIn.purchasesSucceed = true;
+		p.Do("click Item1");
+		Assert.Equal("Thank you for your purchase!", Text("Status"));
+		Assert.Equal("Buy 0.99USD", Text("ItemPrice0"));
+		Assert.Equal(new Color(0.5f, 0.5f, 0.5f), Find("ItemText1").GetComponent<Text>().color);
+		p.Do("click Item0");
+		Assert.Equal(200, Control.gold);
+		p.Do("click BackFromShop", "wait 2");
+		Assert.Null(Find("Shop Panel"));
+		Assert.Equal(z, Gem(0).Sphere.transform.position.z);
+		Assert.NotNull(Find("LandscapePanel"));
+	}
+
+	[Fact]
+	public void Gold_AddsShowsAndCelebrates_AndTheMoreGoldDialogOpens()
+	{
+		using Play p = new Play();
+		p.Do("click GoldButton", "click MoreGoldButton", "click FreeGold");
+		Assert.Equal(110, Control.gold);
+		Assert.Equal("10", Text("GoldGotAmount"));
+		p.Do("wait 0.1");
+		Assert.Equal("110", Text("GoldAmount"));
+		p.Do("click GoldGotOk", "click Gift", "click CloseGold", "click CloseGoldPanel");
+		Assert.Null(Find("GoldGot"));
+		Assert.Null(Find("GoldPanel"));
+		Assert.Equal(110, Control.gold);
+		p.Do("click Lock1");
+		Assert.Equal("Coin", Find("CoinSound").GetComponent<AudioSource>().clip.name);
+	}
+
+	[Fact]
+	public void Skins_LoadEverySkinnedObjectsMaterialFromTheSkinFolder()
+	{
+		using Play p = new Play();
+		Control.changeskin(1);
+		Assert.Same(Resources.Load("Materials/Skin1/BackGround"), Find("BackBoard").GetComponent<Renderer>().material);
+		Assert.Same(Resources.Load("Materials/Skin1/Scenery"), Find("Scenery").GetComponent<Renderer>().material);
+		p.Level(1);
+		Assert.Same(Resources.Load("Materials/Skin1/BackGround"), Find("BackCube").GetComponent<Renderer>().material);
+		Assert.Same(Resources.Load("Materials/Skin1/Orange"), Find("BackCubeBorder").GetComponent<Renderer>().material);
+		Control.changeskin(0);
+		Assert.Same(Resources.Load("Materials/Skin0/BackGround"), TheBoard.backboard.GetComponent<Renderer>().material);
+		Assert.Same(Resources.Load("Materials/Skin0/Scenery"), Find("Scenery").GetComponent<Renderer>().material);
+	}
 }
