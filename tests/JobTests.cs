@@ -289,4 +289,157 @@ public class JobTests
 		Assert.Same(Resources.Load("Materials/Skin0/BackGround"), TheBoard.backboard.GetComponent<Renderer>().material);
 		Assert.Same(Resources.Load("Materials/Skin0/Scenery"), Find("Scenery").GetComponent<Renderer>().material);
 	}
+
+	[Fact]
+	public void TurningThePhone_MovesTheCamera_AndRearrangesAndRescalesTheGui()
+	{
+		using Play p = new Play();
+		p.Do("screen 720 1280");
+		p.Level(1, closeWindow: false);
+		Assert.NotNull(Find("StartMessagePortrait"));
+		Assert.Null(Find("StartMessage"));
+		p.Do("click StartMessagePortrait", "wait 1");
+		Assert.Same(Find("PortraitPanel").transform, Find("LevelName").transform.parent);
+		Assert.Equal("TurnsPortrait", Find("TurnsImage").GetComponent<Image>().sprite.name);
+		Assert.Equal(26, Find("TurnsLeftUI").GetComponent<Text>().fontSize);
+		p.Do("screen 1920 1080", "wait 0.1");
+		Assert.Equal(new Vector3(0, -2.65f, -10), Camera.main.transform.position);
+		Assert.Same(Find("LandscapePanel").transform, Find("LevelName").transform.parent);
+		Assert.Equal("TurnsLandscape", Find("TurnsImage").GetComponent<Image>().sprite.name);
+		Assert.Equal(32, Find("TurnsLeftUI").GetComponent<Text>().fontSize);
+		Assert.Equal(120f, Find("DownPanel").GetComponent<LayoutElement>().preferredHeight);
+		p.Do("screen 720 1280", "wait 0.1");
+		Assert.Equal(new Vector3(1.11f, -2.95f, -11.2f), Camera.main.transform.position);
+		Assert.NotNull(Find("PortraitTip"));
+	}
+
+	[Fact]
+	public void Texts_ComeFromTheDictionary_InRussianWhereThePlayerSpeaksIt()
+	{
+		string lang = System.Environment.GetEnvironmentVariable("LANG");
+		System.Environment.SetEnvironmentVariable("LANG", "ru_RU.UTF-8");
+		try
+		{
+			using Play p = new Play();
+			Assert.Equal("Оцените нас", Text("RateUs"));
+			Assert.Equal("Выберите уровень", Text("MapCaption"));
+			p.Do("hover Level0");
+			Assert.Equal("Испытание", Text("LevelHint"));
+			p.Level(1, closeWindow: false);
+			Assert.Equal("Уровень 1", Text("Caption"));
+			Assert.Equal("3 Оранжевый", Text("Target"));
+			Assert.Equal("Классика", GemColors.gemColors.GetLevelType("Yellow"));
+		}
+		finally { System.Environment.SetEnvironmentVariable("LANG", lang); }
+	}
+
+	[Fact]
+	public void Tutorial_LiftsTheStartWindow_AndShowsTheLevelsHintGui()
+	{
+		using Play p = new Play();
+		p.Level(2, closeWindow: false);
+		Assert.Equal("Drag from a gem along its row to mix the colours.", Text("Hint"));
+		float y = Find("StartMessage").GetComponent<RectTransform>().anchoredPosition.y;
+		p.Do("click StartMessage", "wait 0.5");
+		Assert.True(Find("StartMessage").GetComponent<RectTransform>().anchoredPosition.y > y);
+		Assert.Null(Find("TargetLeftHint"));
+		p.Do("wait 2");
+		Assert.NotNull(Find("TargetLeftHint"));
+		Assert.Null(Find("TurnsLeftUI"));
+		Assert.True(Camera.main.GetComponent<UnityEngine.EventSystems.PhysicsRaycaster>().enabled);
+	}
+
+	[Fact]
+	public void Ads_BannerPastTheBannerLevel_InterstitialOnAWin_AndHiddenWhenOff()
+	{
+		using Play p = new Play();
+		StringWriter log = new StringWriter();
+		TextWriter stderr = System.Console.Error;
+		System.Console.SetError(log);
+		try
+		{
+			p.Level(1);
+			Assert.DoesNotContain("banner loaded", log.ToString());
+			p.Do("drag 0 3", "wait 1");
+			Assert.Contains("interstitial shown", log.ToString());
+			p.Level(4);
+			Assert.Contains("banner loaded", log.ToString());
+		}
+		finally { System.Console.SetError(stderr); }
+		Assert.NotNull(Find("AdBanner"));
+		Control.showAdd = false;
+		p.Do("wait 0.1");
+		Assert.Null(Find("AdBanner"));
+	}
+
+	[Fact]
+	public void Facebook_LoginButtonOnTheMenu_AndTheAvatarWhenLoggedIn()
+	{
+		using Play p = new Play();
+		p.Do("click FacebookButton");
+		Assert.NotNull(Find("FacebookButton"));
+		Assert.Null(Find("FacebookGUI"));
+		FacebookStandIn.answerLoggedIn = true;
+		p.Do("click FacebookButton");
+		Assert.Null(Find("FacebookButton"));
+		Assert.Equal("avatar", Find("Avatar").GetComponent<Image>().sprite.name);
+	}
+
+	[Fact]
+	public void FinalScene_AfterTheLastLevel_BoldCaptions_StampAndBackToTheMenu()
+	{
+		using Play p = new Play();
+		p.Level(5);
+		p.Do("drag 0 3", "wait 3");
+		Assert.Equal(7, Application.loadedLevel);
+		p.Do("wait 2");
+		Assert.Equal(FontStyle.Bold, Find("Caption2").GetComponent<Text>().fontStyle);
+		Assert.NotNull(Find("Stamp"));
+		p.Do("wait 1", "click StampButton", "wait 1");
+		Assert.Equal(1, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void Leaving_ToTheMenu_NextOrRandomLevel_AndResettingProgress()
+	{
+		using Play p = new Play();
+		p.Level(1);
+		p.Do("click MenuButton", "click BackButton", "wait 0.35");
+		Assert.NotNull(Find("Loading"));
+		p.Do("wait 1");
+		Assert.Equal(1, Application.loadedLevel);
+		p.Level(1);
+		p.Do("drag 0 3", "wait 4", "click NextLevel", "wait 3");
+		Assert.Equal(3, Application.loadedLevel);
+		p.Level(1);
+		p.Do("click MenuButton", "click RandomLevel", "wait 1");
+		Assert.InRange(Application.loadedLevel, 2, 3);
+		Application.LoadLevel(1);
+		p.Do("wait 1", "click ResetButton");
+		Assert.Empty(Control.tries);
+		Assert.Contains("Level1: level 2 (Green), locked", Screen());
+	}
+
+	[Fact]
+	public void Sounds_ClicksVoicesFallFailVictory_AndTheLevelMusicKeptAcrossScenes()
+	{
+		using Play p = new Play();
+		System.Collections.Generic.List<string> heard = new System.Collections.Generic.List<string>();
+		AudioSource.played = s => heard.Add(s.clip.name);
+		try
+		{
+			p.Level(1);
+			Assert.Contains("Click", heard);
+			Assert.Contains("Fall", heard);
+			Assert.Equal("Level2Music", Find("Music").GetComponent<AudioSource>().clip.name);
+			p.Do("drag 0 3", "wait 1");
+			Assert.Contains("GemVoices Orange", heard);
+			Assert.Contains("Victory", heard);
+			p.Level(3);
+			p.Do("click RestartButton", "wait 0.1");
+			Assert.Contains("Fail", heard);
+			Assert.True(Find("Music").GetComponent<AudioSource>().isPlaying);
+		}
+		finally { AudioSource.played = null; }
+	}
 }

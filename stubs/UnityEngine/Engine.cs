@@ -44,7 +44,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray()) DestroyObject(g);
 			objects.Clear(); toDestroy.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear();
 			sceneIndexes.Clear(); assets.Clear(); exceptions.Clear(); loading = null;
-			Time.time = 0; Application.loadedLevel = 0; Physics.contacts.Clear(); Resources.loaded.Clear();
+			Time.time = 0; Application.loadedLevel = 0; Screen.width = 1280; Screen.height = 720; Physics.contacts.Clear(); Resources.loaded.Clear();
 			PlayerPrefs.Reset();
 		}
 		/// <summary>host: load a scene now, as the start of the program does.</summary>
@@ -95,8 +95,8 @@ namespace UnityEngine
 			if (loading != null)
 			{
 				loading.frames++;
-				loading.progress = Mathf.Min(0.9f, loading.frames * 0.3f);
-				if (loading.frames >= 4)
+				loading.progress = Mathf.Min(0.9f, loading.frames * 0.04f);
+				if (loading.frames >= 25)
 				{
 					AsyncOperation op = loading;
 					loading = null;

@@ -33,7 +33,7 @@ namespace UnityEngine
 			get { return (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ru") ? SystemLanguage.Russian : SystemLanguage.English; }
 		}
 		/// <summary>Takes effect at the end of the frame.</summary>
-		public static void LoadLevel(int index) { Engine.LoadAsync(index).frames = 3; }
+		public static void LoadLevel(int index) { Engine.LoadAsync(index).frames = 24; }
 		public static AsyncOperation LoadLevelAsync(int index) { return Engine.LoadAsync(index); }
 	}
 
