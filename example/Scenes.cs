@@ -21,7 +21,7 @@ public static class Scenes
 		Engine.Reset();
 		Application.persistentDataPath = saveFolder;
 		levels = ReadLevels(levelsFile);
-		MakePrefabs();
+		Engine.Building(MakePrefabs);
 		Engine.AddScene(1, "Menu", Menu);
 		for (int i = 0; i < levels.Count; i++)
 		{
@@ -30,12 +30,15 @@ public static class Scenes
 		}
 		Engine.AddScene(levels.Count + 2, "Z_fin", Fin);
 
-		GameObject control = Obj("GameControl", null, typeof(GameControl), typeof(LevelMap));
-		foreach (Dictionary<string, string> l in levels) control.GetComponent<LevelMap>().levelTypes.Add(l["type"]);
-		GameControl gc = control.GetComponent<GameControl>();
-		gc.isCompit = compit;
-		gc.SKU = new[] { "gold_100", "no_ads" };
-		gc.skuGold = new[] { 100, 0 };
+		Engine.Building(() =>
+		{
+			GameObject control = Obj("GameControl", null, typeof(GameControl), typeof(LevelMap));
+			foreach (Dictionary<string, string> l in levels) control.GetComponent<LevelMap>().levelTypes.Add(l["type"]);
+			GameControl gc = control.GetComponent<GameControl>();
+			gc.isCompit = compit;
+			gc.SKU = new[] { "gold_100", "no_ads" };
+			gc.skuGold = new[] { 100, 0 };
+		});
 		Engine.Load(1);
 		Engine.Frame();
 	}

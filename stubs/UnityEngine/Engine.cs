@@ -22,7 +22,7 @@ namespace UnityEngine
 		internal static Dictionary<string, Object> assets = new Dictionary<string, Object>();
 		internal static AsyncOperation loading;
 		static int counter;
-		static bool building;
+		internal static bool building;
 		/// <summary>host: exceptions thrown by the scripts' messages, which Unity would log and go on.</summary>
 		public static List<Exception> exceptions = new List<Exception>();
 		/// <summary>host: the fixed length of a frame.</summary>
@@ -46,6 +46,13 @@ namespace UnityEngine
 			sceneIndexes.Clear(); assets.Clear(); exceptions.Clear(); loading = null;
 			Time.time = 0; Application.loadedLevel = 0; Screen.width = 1280; Screen.height = 720; Physics.contacts.Clear(); Resources.loaded.Clear();
 			PlayerPrefs.Reset();
+		}
+		/// <summary>host: build objects as the editor holds them, awake only once their scene loads.</summary>
+		public static void Building(Action build)
+		{
+			building = true;
+			try { build(); }
+			finally { building = false; }
 		}
 		/// <summary>host: load a scene now, as the start of the program does.</summary>
 		public static void Load(int index) { DoLoad(index); }

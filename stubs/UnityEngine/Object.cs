@@ -50,6 +50,7 @@ namespace UnityEngine
 			transform = new Transform();
 			transform.gameObject = this;
 			components.Add(transform);
+			awoken = !Engine.building;
 			Engine.Register(this);
 		}
 		internal GameObject(string name, bool noRegister) { this.name = name; }
