@@ -30,6 +30,12 @@ public class JobTests
 		Assert.NotNull(Find("Loading"));
 		p.Do("wait 3");
 		Assert.Equal(4, Application.loadedLevel);
+		Application.LoadLevel(1);
+		p.Do("wait 1", "click NextPage", "click PlayButton");
+		Assert.Equal(4, Control.menulevel);
+		Assert.NotNull(Find("Loading"));
+		p.Do("wait 1");
+		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]

@@ -200,4 +200,25 @@ public class RuleTests
 		Assert.True(m.NotClicked);
 		Assert.Equal(z, piece.transform.position.z);
 	}
+
+	[Fact]
+	public void Combo_LightsAMatchInARow_AFullOneMakesAWhiteGem_AndAMissResetsIt()
+	{
+		using Play p = new Play();
+		p.Level(1);
+		Combo combo = Find("Combo").GetComponent<Combo>();
+		Assert.False(combo.AddCombo());
+		Assert.False(combo.AddCombo());
+		Assert.True(combo.AddCombo());
+		Assert.True(combo.ComboIndicator2.GetComponent<ComboIndicator>().isCombo);
+		p.Do("wait 1");
+		Assert.Equal(0, combo.ComboCount);
+		Assert.Single(TheBoard.gems, g => g.color == "White");
+		Assert.False(combo.ComboIndicator0.GetComponent<ComboIndicator>().isCombo);
+
+		combo.AddCombo();
+		p.Do("wait 1", "drag 5 6");
+		Assert.Equal(0, combo.ComboCount);
+		Assert.Single(TheBoard.gems, g => g.color == "White");
+	}
 }
