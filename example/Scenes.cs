@@ -164,7 +164,7 @@ public static class Scenes
 		hp.colorOn = Color.white; hp.colorOff = new Color(0.6f, 0.6f, 0.6f); hp.autostoploops = 6;
 		hp.fixedText = menu ? 86 : 0;
 		Label("DebugText", canvas, "").AddComponent<DebugGUI>();
-		GameObject rate = Label("RateUs", canvas, "Rate us");
+		GameObject rate = Label("RateUs", canvas, "Rate us", menu ? null : translate);
 		rate.AddComponent<PlatformSelector>();
 
 		// Gold: amount, the more-gold dialog and the gold-got window.

@@ -41,7 +41,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return parentField == null ? this : parentField.root; } }
-		public int childCount { get { return children.Count; } }
 
 		public Vector3 lossyScale { get { return parentField == null ? localScale : Vector3.Scale(parentField.lossyScale, localScale); } }
 		public Vector3 position
@@ -223,8 +222,7 @@ namespace UnityEngine
 	}
 
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum SystemLanguage { English, Russian, Unknown }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SystemLanguage { English, Russian }
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }

@@ -107,15 +107,13 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Analytics
 {
-	public enum AnalyticsResult { Ok }
 	public static class Analytics
 	{
-		public static AnalyticsResult CustomEvent(string name, IDictionary<string, object> data)
+		public static void CustomEvent(string name, IDictionary<string, object> data)
 		{
 			List<string> parts = new List<string>();
 			if (data != null) foreach (KeyValuePair<string, object> p in data) parts.Add(p.Key + p.Value);
 			Debug.Log("Analytics: " + name + " " + string.Join(", ", parts));
-			return AnalyticsResult.Ok;
 		}
 	}
 }

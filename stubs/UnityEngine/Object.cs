@@ -26,7 +26,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
 		public static void Destroy(Object o) { if (o != null) Engine.toDestroy.Add(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
@@ -75,11 +74,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class
 		{
 			foreach (Component c in components) if (c is T t && !c.destroyed) return t;
-			return null;
-		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
 		public T[] GetComponentsInChildren<T>() where T : class
@@ -191,6 +185,5 @@ namespace UnityEngine
 		public float progress;
 		internal int frames;
 		internal int index;
-		internal string sceneName;
 	}
 }

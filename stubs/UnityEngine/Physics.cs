@@ -42,16 +42,14 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = Vector3.one;
-		public Vector3 center;
-		internal Vector3 min { get { return transform.position + Vector3.Scale(center, transform.lossyScale) - half; } }
-		internal Vector3 max { get { return transform.position + Vector3.Scale(center, transform.lossyScale) + half; } }
+		internal Vector3 min { get { return transform.position - half; } }
+		internal Vector3 max { get { return transform.position + half; } }
 		Vector3 half { get { Vector3 s = Vector3.Scale(size, transform.lossyScale); return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) / 2; } }
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public static class Physics
