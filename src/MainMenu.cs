@@ -27,8 +27,7 @@ public class MainMenu : MonoBehaviour {
 	/// The page arrows call it with -1 or 1.
 	/// </summary>
 	public void MoveLevels(int pages) {
-		grid.minLevel = Mathf.Max(1, grid.minLevel + pages * grid.pageSize);
-		GameControl.control.menulevel = grid.minLevel;
+		grid.minLevel += pages * grid.pageSize;
 		grid.checkNextPrevious();
 		if (OnLevelsMoved != null) OnLevelsMoved();
 	}
@@ -51,8 +50,6 @@ public class MainMenu : MonoBehaviour {
 			GameControl.control.skipedLevels.Add(open);
 		GameControl.control.openedLevel = open + 1;
 		GameControl.control.gold -= unlockPrice;
-		GameControl.control.LogEvent("Unlock", new System.Collections.Generic.Dictionary<string, string> { { "Level: ", level.ToString() } });
-		grid.checkNextPrevious();
 		if (OnLevelsMoved != null) OnLevelsMoved();
 	}
 }

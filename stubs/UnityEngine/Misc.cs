@@ -77,12 +77,10 @@ namespace UnityEngine
 				return values;
 			}
 		}
-		public static bool HasKey(string key) { return all.ContainsKey(key); }
 		public static int GetInt(string key, int defaultValue = 0) { return all.TryGetValue(key, out string v) ? int.Parse(v) : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return all.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { all[key] = value.ToString(); Save(); }
 		public static void SetString(string key, string value) { all[key] = value.Replace("\n", " "); Save(); }
-		public static void DeleteAll() { all.Clear(); Save(); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
