@@ -21,12 +21,10 @@ namespace UnityEngine
 		static Dictionary<string, int> sceneIndexes = new Dictionary<string, int>();
 		internal static Dictionary<string, Object> assets = new Dictionary<string, Object>();
 		internal static AsyncOperation loading;
-		static int counter;
 		internal static bool building;
 		/// <summary>host: exceptions thrown by the scripts' messages, which Unity would log and go on.</summary>
 		public static List<Exception> exceptions = new List<Exception>();
-		/// <summary>host: the fixed length of a frame.</summary>
-		public static float frameTime = 0.02f;
+		const float frameTime = 0.02f;
 
 		/// <summary>host: register the builder of a scene, by build index and name.</summary>
 		public static void AddScene(int index, string name, Action build) { scenes[index] = build; sceneIndexes[name] = index; }
@@ -137,16 +135,13 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray()) if (!g.transform.root.gameObject.keep) DestroyObject(g);
 			invokes.RemoveAll(p => p.target == null);
 			Application.loadedLevel = index;
-			building = true;
-			try { scenes[index](); }
-			finally { building = false; }
+			Building(scenes[index]);
 			foreach (GameObject g in objects.ToArray()) if (!g.awoken && g.activeInHierarchy) Wake(g);
 			foreach (GameObject g in objects.ToArray()) Send(g, "OnLevelWasLoaded", index, false);
 		}
 
 		internal static void Register(GameObject g)
 		{
-			g.order = counter++;
 			objects.Add(g);
 		}
 
@@ -181,18 +176,17 @@ namespace UnityEngine
 			if (c is Behaviour b && b.enabled) Call(c, "OnEnable");
 		}
 
+		/// <summary>OnDisable down the hierarchy of an object that became inactive, but for parts that already were.</summary>
 		internal static void Sleep(GameObject g)
 		{
-			foreach (GameObject o in Hierarchy(g).ToArray())
+			if (!g.awoken) return;
+			foreach (Component c in g.components.ToArray())
 			{
-				if (!o.awoken) continue;
-				foreach (Component c in o.components.ToArray())
-				{
-					if (c is Behaviour b && b.enabled) Call(c, "OnDisable");
-					if (c is Collider col) Physics.Drop(col);
-				}
-				foreach (Coroutine co in coroutines) if (co.owner.gameObject == o) co.done = true;
+				if (c is Behaviour b && b.enabled) Call(c, "OnDisable");
+				if (c is Collider col) Physics.Drop(col);
 			}
+			foreach (Coroutine co in coroutines) if (co.owner.gameObject == g) co.done = true;
+			foreach (Transform t in g.transform.children.ToArray()) if (t.gameObject.activeSelf) Sleep(t.gameObject);
 		}
 
 		static void StartAll()

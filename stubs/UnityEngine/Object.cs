@@ -40,7 +40,6 @@ namespace UnityEngine
 		public Transform transform;
 		internal List<Component> components = new List<Component>();
 		internal bool activeSelfField = true, awoken, prefab, keep;
-		internal int order;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
