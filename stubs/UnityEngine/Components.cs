@@ -117,8 +117,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Material() { }
-		public Material(string name) { this.name = name; }
 	}
 
 	public class Renderer : Component
