@@ -75,20 +75,20 @@ public static class Scenes
 		border.transform.position = new Vector3(0, -3, 0);
 		border.GetComponent<BoxCollider>().size = new Vector3(20, 1, 2);
 		bottom.GetComponent<BottomHolder>().Borders = new[] { border };
-		Engine.AddAsset("Bottoms/Bottom", Prefab(bottom));
+		Engine.AddAsset("Bottoms/Bottom", Engine.Prefab(bottom));
 
-		Engine.AddAsset("Prefabs/BackCube", Prefab(Obj("BackCube", null, typeof(MeshRenderer))));
+		Engine.AddAsset("Prefabs/BackCube", Engine.Prefab(Obj("BackCube", null, typeof(MeshRenderer))));
 		foreach (string p in new[] { "CometRedHorizontal", "CometRedPurple", "CometWhiteHorizontal", "CometRedPurple2", "CometBlackHorizontal",
 			"CometYellowHorizontal", "CometBlueDown", "CometBlueRight", "CometBlueLeft", "CometBlueUp", "CometOrangeRight1",
 			"CometOrangeRight6", "CometOrangeUp", "CometBlueGreenHorizontal", "CometBluePurple" })
-			Engine.AddAsset("Particles/" + p, Prefab(Obj(p, null, typeof(ParticleSystem), typeof(MeshRenderer))));
+			Engine.AddAsset("Particles/" + p, Engine.Prefab(Obj(p, null, typeof(ParticleSystem), typeof(MeshRenderer))));
 
 		indicatorPrefab = Obj("ComboIndicator", null, typeof(MeshRenderer), typeof(ComboIndicator));
 		ComboIndicator ci = indicatorPrefab.GetComponent<ComboIndicator>();
 		ci.innerLight = Inactive(Obj("InnerLight", indicatorPrefab, typeof(ParticleSystem)));
 		ci.splash = Inactive(Obj("Splash", indicatorPrefab, typeof(ParticleSystem), typeof(AutoStopAnim)));
 		Anim(ci.splash, "Splash", "Splash", 1f, Events("Stop"));
-		Prefab(indicatorPrefab);
+		Engine.Prefab(indicatorPrefab);
 
 		gemPrefab = Obj("Gem", null, typeof(MeshRenderer), typeof(Rigidbody), typeof(BoxCollider), typeof(AudioSource), typeof(Gem));
 		gemPrefab.tag = "Gem";
@@ -107,13 +107,13 @@ public static class Scenes
 			feeler.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
 			feeler.GetComponent<Feelerscript>().owner = gem;
 		}
-		Prefab(gemPrefab);
+		Engine.Prefab(gemPrefab);
 
 		helpHolderPrefab = Obj("HelpHolder", null, typeof(HelpHolder));
 		GameObject[] helpers = new GameObject[4];
 		for (int i = 0; i < 4; i++) helpers[i] = Inactive(Obj("Helper" + i, helpHolderPrefab, typeof(ParticleSystem), typeof(MeshRenderer), typeof(ScaleComet)));
 		helpHolderPrefab.GetComponent<HelpHolder>().helpers = helpers;
-		Prefab(helpHolderPrefab);
+		Engine.Prefab(helpHolderPrefab);
 
 		boardPrefab = Obj("Board", null, typeof(AudioSource), typeof(Board));
 		Board board = boardPrefab.GetComponent<Board>();
@@ -128,11 +128,11 @@ public static class Scenes
 		board.backboard.transform.position = new Vector3(0, 0, 1);
 		// The restart button sits on the board, which is where it can reach the board.
 		Button("RestartButton", boardPrefab, board, "RestartLevel");
-		Prefab(boardPrefab);
+		Engine.Prefab(boardPrefab);
 
-		sceneryPrefab = Prefab(Obj("Scenery", null, typeof(MeshRenderer), typeof(SetUpScenery)));
-		cometPrefab = Prefab(Obj("HintComet", null, typeof(Comet)));
-		canvasPrefab = Prefab(Canvas(false));
+		sceneryPrefab = Engine.Prefab(Obj("Scenery", null, typeof(MeshRenderer), typeof(SetUpScenery)));
+		cometPrefab = Engine.Prefab(Obj("HintComet", null, typeof(Comet)));
+		canvasPrefab = Engine.Prefab(Canvas(false));
 	}
 
 	// ---------------- The canvas ----------------
@@ -229,7 +229,7 @@ public static class Scenes
 			else
 			{
 				BuyButton bb = item.AddComponent<BuyButton>();
-				bb.cubebuttonprefab = Prefab(Obj("Cube" + i, null, typeof(MeshRenderer), typeof(MoveZ)));
+				bb.cubebuttonprefab = Engine.Prefab(Obj("Cube" + i, null, typeof(MeshRenderer), typeof(MoveZ)));
 				bb.color = i == 0 ? "Yellow" : "Blue";
 				bb.xpos = i; bb.gridWidth = 2; bb.gridHeight = 1;
 				shop.GetComponent<ShopPanel>().buttons.Add(bb);
