@@ -18,7 +18,8 @@ public static class Program
 {
 	static readonly string[] windows = { "StartMessage", "StartMessagePortrait", "LandscapePanel", "PortraitPanel", "DownPanel", "FinalWindow",
 		"BuyWindow", "CompitWindow", "StopCompitWindow", "CompitFinal", "GoldPanel", "GoldDialog", "GoldGot", "Loading", "Shop Panel",
-		"ShopPortrait", "MenuPanel", "Map", "FacebookGUI", "Fin", "Stamp", "Helper0", "Helper1", "Helper2", "Helper3", "ParticleComet" };
+		"ShopPortrait", "MenuPanel", "Map", "FacebookGUI", "Fin", "Stamp", "Helper0", "Helper1", "Helper2", "Helper3", "ParticleComet", "HintLight", "AdBanner" };
+	static readonly string[] skinned = { "BackBoard", "Scenery", "BackCube", "BackCubeBorder", "FinalBoard" };
 
 	public static int Main(string[] args)
 	{
@@ -140,6 +141,7 @@ public static class Program
 			s.AppendLine("  " + lb.button.name + ": level " + lb.level + " (" + lb.type + "), " + state);
 		}
 		s.AppendLine("  Gold: " + GameControl.control.gold);
+		s.AppendLine("  Materials: " + string.Join(", ", Objects<Renderer>().Where(r => skinned.Contains(r.gameObject.name)).Select(r => r.gameObject.name + ": " + r.material?.name)));
 		s.AppendLine("  Windows: " + string.Join(", ", windows.Where(n => GameObject.Find(n) != null)));
 		s.AppendLine("  Texts: " + string.Join(" | ", Objects<Text>().Where(t => t.enabled && t.text.Trim() != "").Select(t => t.name + ": " + t.text)));
 		s.AppendLine("  Buttons: " + string.Join(", ", Objects<Button>().Select(b => b.name)));

@@ -38,6 +38,10 @@ public static class Scenes
 			gc.isCompit = compit;
 			gc.SKU = new[] { "gold_100", "no_ads" };
 			gc.skuGold = new[] { 100, 0 };
+			gc.skuNoAds = "no_ads";
+			// The music survives every load; built once, as only the first scene holds it.
+			GameObject music = Obj("Music", null, typeof(AudioSource), typeof(DontDestroy), typeof(ChangeMusic));
+			music.GetComponent<ChangeMusic>().level2Music = Clip("Level2Music", 60f);
 		});
 		Engine.Load(1);
 		Engine.Frame();
@@ -131,7 +135,16 @@ public static class Scenes
 		Engine.Prefab(boardPrefab);
 
 		sceneryPrefab = Engine.Prefab(Obj("Scenery", null, typeof(MeshRenderer), typeof(SetUpScenery)));
-		cometPrefab = Engine.Prefab(Obj("HintComet", null, typeof(Comet)));
+		// The comet's blink hints for the modes without a particle: a text and an indicator.
+		cometPrefab = Obj("HintComet", null, typeof(Comet));
+		Comet comet = cometPrefab.GetComponent<Comet>();
+		comet.UIHintOn = Label("HintText", cometPrefab, "Tips");
+		comet.UIHintOn.AddComponent<ShowHintoOnMe>();
+		comet.GraphHintOn = Obj("HintIndicator", cometPrefab, typeof(MeshRenderer), typeof(ComboIndicator));
+		ComboIndicator hint = comet.GraphHintOn.GetComponent<ComboIndicator>();
+		hint.innerLight = Inactive(Obj("HintLight", comet.GraphHintOn, typeof(ParticleSystem)));
+		hint.splash = Inactive(Obj("HintSplash", comet.GraphHintOn, typeof(ParticleSystem)));
+		Engine.Prefab(cometPrefab);
 		canvasPrefab = Engine.Prefab(Canvas(false));
 	}
 
@@ -198,11 +211,12 @@ public static class Scenes
 		sg.loadingText = Label("LoadingText", sg.loadingImage, "");
 		sg.loadingBar = Ui("LoadingBar", sg.loadingImage, typeof(Slider)).GetComponent<Slider>();
 
-		// The shop and its portrait twin; SwitchGui hides both at start.
+		// The shop; SwitchGui hides it at start.
 		GameObject shop = Element(UInames.ShopPanel, Ui("Shop Panel", canvas, typeof(GridLayoutGroup), typeof(BuyClick), typeof(ShopPanel)));
 		shop.GetComponent<RectTransform>().sizeDelta = new Vector2(600, 300);
 		shop.GetComponent<BuyClick>().status = sg.status;
-		portrait[(int)UInames.ShopPanel] = Ui("ShopPortrait", canvas, typeof(GridLayoutGroup), typeof(ShopPanel));
+		// SwitchGui.Start hides "ShopPortrait"; it is no twin of the shop, so the one shop serves both layouts.
+		Ui("ShopPortrait", canvas);
 		Button("BackFromShop", shop, sg, "Switch", false);
 		Button("RestorePurchases", shop, sg, "RestorePurchases");
 		GameObject[] prices = new GameObject[2];
@@ -223,7 +237,7 @@ public static class Scenes
 			if (menu)
 			{
 				Buy b = item.AddComponent<Buy>();
-				b.skuId = i; b.text = caption;
+				b.skuId = i; b.text = Label("BuyText" + i, item, "");
 				Wire(item, b, "Purchase");
 			}
 			else
@@ -284,7 +298,8 @@ public static class Scenes
 		Set(turns.AddComponent<TurnsLeftCount>(), "turnesLeftImage", turnsImage);
 		turns.AddComponent<ShowHintoOnMe>();
 		Label("CurrentMatch", landscape, "").AddComponent<CurrentMatchShow>();
-		Button("ShopButton", landscape, sg, "Switch", true).AddComponent<ScaleUiToScreen>();
+		GameObject shopButton = Button("ShopButton", landscape, sg, "Switch", true);
+		shopButton.AddComponent<ScaleUiToScreen>();
 		GameObject menuButton = Button("MenuButton", landscape, null, null, null);
 		ShowMenuPanel smp = menuButton.AddComponent<ShowMenuPanel>();
 		smp.menupanel = UInames.MenuPanel;
@@ -358,7 +373,7 @@ public static class Scenes
 		sg.compitCaptionWin = Label("CompitWin", sg.compitWindow, "You won!", translate);
 		sg.compitCaptionFail = Label("CompitFail", sg.compitWindow, "You lost", translate);
 		portraitPanel.GetComponent<ThrowChlids>().Childs = new List<GameObject>();
-		landscape.GetComponent<ThrowChlids>().Childs = new List<GameObject> { guis[(int)UInames.LevelName], targetPanel, turnsImage };
+		landscape.GetComponent<ThrowChlids>().Childs = new List<GameObject> { guis[(int)UInames.LevelName], targetPanel, turnsImage, shopButton, menuButton };
 	}
 
 	static GameObject StartWindow(string name, GameObject canvas, bool landscape, List<GameObject> translate)
@@ -433,7 +448,8 @@ public static class Scenes
 		sg.portretMessage = Label("WelcomePortrait", canvas, "Mix the colours!", translate);
 		sg.facebookbutton = Button("FacebookButton", canvas, sg, "LoginFB");
 		sg.facebookGUI = Inactive(Ui("FacebookGUI", canvas));
-		sg.FBAvatar = Ui("Avatar", sg.facebookGUI, typeof(Image), typeof(AvatarShow));
+		Ui("Avatar", sg.facebookGUI, typeof(Image), typeof(AvatarShow));
+		sg.FBAvatar = sg.facebookGUI;
 		sg.FBName = Label("FBName", sg.facebookGUI, "");
 	}
 
@@ -453,8 +469,6 @@ public static class Scenes
 		GameObject back = Obj("BackBoard", null, typeof(MeshRenderer), typeof(BackBoardMainMenu), typeof(MoveZ));
 		back.GetComponent<BackBoardMainMenu>().scenery = scenery;
 		back.transform.position = new Vector3(0, 0, 1);
-		GameObject music = Obj("Music", null, typeof(AudioSource), typeof(DontDestroy), typeof(ChangeMusic));
-		music.GetComponent<ChangeMusic>().level2Music = Clip("Level2Music", 60f);
 		GameObject canvas = Canvas(true);
 		canvas.GetComponent<SwitchGui>().strangers.Add(back);
 	}

@@ -29,6 +29,7 @@ public class GameControl : MonoBehaviour
 	public int bannerlevel = 3;
 	public string[] SKU = new string[0];
 	public int[] skuGold = new int[0];
+	public string skuNoAds = string.Empty;
 
 	public Dictionary<int, int> tries = new Dictionary<int, int>();
 	public Dictionary<int, int> helps = new Dictionary<int, int>();
@@ -119,6 +120,7 @@ public class GameControl : MonoBehaviour
 		helps = ReadTable("helps");
 		skipedLevels = new List<int>(ReadTable("skipped").Keys);
 		purchases = new List<string>(PlayerPrefs.GetString("purchases", "").Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries));
+		showAdd = !purchasesContains(skuNoAds);
 	}
 
 	public void Save()
@@ -280,6 +282,7 @@ public class GameControl : MonoBehaviour
 	void InventoryGot(Inventory i)
 	{
 		inventory = i;
+		showAdd = !purchasesContains(skuNoAds);
 		if (OnStoreInfoGot != null) OnStoreInfoGot();
 	}
 
@@ -311,7 +314,11 @@ public class GameControl : MonoBehaviour
 	void PurchaseSucceeded(Purchase p)
 	{
 		int i = System.Array.IndexOf(SKU, p.Sku);
-		if (i >= 0 && i < skuGold.Length && skuGold[i] > 0) gold += skuGold[i];
+		if (i >= 0 && i < skuGold.Length && skuGold[i] > 0)
+		{
+			gold += skuGold[i];
+			OpenIAB.consumeProduct(p);
+		}
 		else if (!purchases.Contains(p.Sku)) purchases.Add(p.Sku);
 		Save();
 		LogEvent("Purchase", new Dictionary<string, string> { { "SKU: ", p.Sku } });

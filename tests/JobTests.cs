@@ -208,6 +208,11 @@ public class JobTests
 		Color before = Find("TurnsLeftUI").GetComponent<Text>().color;
 		p.Do("wait 1");
 		Assert.NotEqual(before, Find("TurnsLeftUI").GetComponent<Text>().color);
+		p.Level(1);
+		bool[] lit = new bool[4];
+		for (int i = 0; i < lit.Length; i++) { lit[i] = Find("HintLight") != null; p.Do("wait 0.8"); }
+		Assert.Contains(true, lit);
+		Assert.Contains(false, lit);
 	}
 
 	[Fact]
@@ -256,12 +261,18 @@ public class JobTests
 		Assert.Equal("Thank you for your purchase!", Text("Status"));
 		Assert.Equal("Buy 0.99USD", Text("ItemPrice0"));
 		Assert.Equal(new Color(0.5f, 0.5f, 0.5f), Find("ItemText1").GetComponent<Text>().color);
-		p.Do("click Item0");
-		Assert.Equal(200, Control.gold);
+		p.Do("click Item0", "click Item0");
+		Assert.Equal(300, Control.gold);
 		p.Do("click BackFromShop", "wait 2");
 		Assert.Null(Find("Shop Panel"));
 		Assert.Equal(z, Gem(0).Sphere.transform.position.z);
 		Assert.NotNull(Find("LandscapePanel"));
+		File.Delete(Path.Combine(p.save, "playerprefs.txt"));
+		p.Restart();
+		p.Do("click ShopButton", "wait 3", "click RestorePurchases", "wait 0.1");
+		Assert.Equal("Thank you for your purchase!", Text("Status"));
+		Assert.Contains("purchases\tno_ads", File.ReadAllText(Path.Combine(p.save, "playerprefs.txt")));
+		Assert.Equal(100, Control.gold);
 	}
 
 	[Fact]
@@ -308,6 +319,10 @@ public class JobTests
 		Assert.Same(Find("PortraitPanel").transform, Find("LevelName").transform.parent);
 		Assert.Equal("TurnsPortrait", Find("TurnsImage").GetComponent<Image>().sprite.name);
 		Assert.Equal(26, Find("TurnsLeftUI").GetComponent<Text>().fontSize);
+		Assert.NotNull(Find("MenuButton"));
+		p.Do("click ShopButton", "wait 3");
+		Assert.NotNull(Find("Item1"));
+		p.Do("click BackFromShop", "wait 3");
 		p.Do("screen 1920 1080", "wait 0.1");
 		Assert.Equal(new Vector3(0, -2.65f, -10), Camera.main.transform.position);
 		Assert.Same(Find("LandscapePanel").transform, Find("LevelName").transform.parent);
@@ -370,19 +385,23 @@ public class JobTests
 			Assert.Contains("interstitial shown", log.ToString());
 			p.Level(4);
 			Assert.Contains("banner loaded", log.ToString());
+			Assert.NotNull(Find("AdBanner"));
+			StoreStandIn.purchasesSucceed = true;
+			p.Do("click ShopButton", "wait 3", "click Item1", "wait 0.1");
+			Assert.Null(Find("AdBanner"));
+			log.GetStringBuilder().Clear();
+			p.Level(4);
+			p.Do("drag 0 1", "wait 2");
+			Assert.DoesNotContain("Ads: banner loaded", log.ToString());
 		}
 		finally { System.Console.SetError(stderr); }
-		Assert.NotNull(Find("AdBanner"));
-		Control.showAdd = false;
-		p.Do("wait 0.1");
-		Assert.Null(Find("AdBanner"));
 	}
 
 	[Fact]
 	public void Facebook_LoginButtonOnTheMenu_AndTheAvatarWhenLoggedIn()
 	{
 		using Play p = new Play();
-		p.Do("click FacebookButton");
+		p.Do("click ShopButton", "wait 3", "click BackFromShop", "wait 3", "click FacebookButton");
 		Assert.NotNull(Find("FacebookButton"));
 		Assert.Null(Find("FacebookGUI"));
 		FacebookStandIn.answerLoggedIn = true;
@@ -445,6 +464,10 @@ public class JobTests
 			p.Do("click RestartButton", "wait 0.1");
 			Assert.Contains("Fail", heard);
 			Assert.True(Find("Music").GetComponent<AudioSource>().isPlaying);
+			Application.LoadLevel(1);
+			p.Do("wait 1");
+			p.Level(1);
+			Assert.Equal(2, heard.Count(n => n == "Level2Music"));
 		}
 		finally { AudioSource.played = null; }
 	}

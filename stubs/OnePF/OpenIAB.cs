@@ -1,6 +1,8 @@
 // Stand-in for the OpenIAB app store plug-in. It answers unpaid: the inventory has no prices and no
 // purchases, a purchase ends in purchaseFailedEvent and a restore finds nothing. Only a test's own
-// call to StoreStandIn may give it products with prices or let a purchase succeed.
+// call to StoreStandIn may give it products with prices or let a purchase succeed. A consumed
+// purchase leaves the inventory; a restore answers on the next frame with purchaseSucceededEvent for
+// each purchase the inventory holds.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -51,7 +53,14 @@ namespace OnePF
 			}
 			else OpenIABEventManager.Failed("Store: purchase of " + sku + " not paid");
 		}
-		public static void restoreTransactions() { Debug.Log("Store: nothing to restore"); }
+		public static void consumeProduct(Purchase purchase) { inventory.purchases.Remove(purchase.Sku); }
+		public static void restoreTransactions()
+		{
+			Engine.answers.Add(() =>
+			{
+				foreach (string sku in inventory.purchases.ToArray()) OpenIABEventManager.Bought(new Purchase { Sku = sku });
+			});
+		}
 	}
 
 	/// <summary>For tests only: what a paying store would answer.</summary>

@@ -17,6 +17,8 @@ namespace UnityEngine
 		internal static List<Object> toDestroy = new List<Object>();
 		internal static List<Pending> invokes = new List<Pending>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
+		/// <summary>The SDK stand-ins' answers that a device gives on a later frame.</summary>
+		internal static List<Action> answers = new List<Action>();
 		static Dictionary<int, Action> scenes = new Dictionary<int, Action>();
 		static Dictionary<string, int> sceneIndexes = new Dictionary<string, int>();
 		internal static Dictionary<string, Object> assets = new Dictionary<string, Object>();
@@ -40,7 +42,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in objects.ToArray()) DestroyObject(g);
-			objects.Clear(); toDestroy.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear();
+			objects.Clear(); toDestroy.Clear(); invokes.Clear(); coroutines.Clear(); answers.Clear(); scenes.Clear();
 			sceneIndexes.Clear(); assets.Clear(); exceptions.Clear(); loading = null;
 			Time.time = 0; Application.loadedLevel = 0; Screen.width = 1280; Screen.height = 720; Physics.contacts.Clear(); Resources.loaded.Clear();
 			PlayerPrefs.Reset();
@@ -96,6 +98,12 @@ namespace UnityEngine
 				Step(c);
 			}
 			coroutines.RemoveAll(c => c.done);
+			foreach (Action a in answers.ToArray())
+			{
+				answers.Remove(a);
+				try { a(); }
+				catch (Exception e) { Report(e); }
+			}
 			DestroyPending();
 			if (loading != null)
 			{

@@ -41,7 +41,7 @@ namespace UnityEngine
 	{
 		internal static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 		public static Object Load(string path) { return Load(path, typeof(Material)); }
-		/// <summary>What the host registered; else a text file under Resources/; else a blank placeholder of the type asked.</summary>
+		/// <summary>What the host registered; else a text file under Resources/; else a blank placeholder of the type asked, named by its path.</summary>
 		public static Object Load(string path, Type type)
 		{
 			if (Engine.assets.TryGetValue(path, out Object a)) return a;
@@ -50,7 +50,7 @@ namespace UnityEngine
 			if (File.Exists(file)) o = new TextAsset { text = File.ReadAllText(file) };
 			else if (type == typeof(GameObject)) return null;
 			else o = (Object)Activator.CreateInstance(type);
-			o.name = Path.GetFileName(path);
+			o.name = path;
 			loaded[path] = o;
 			return o;
 		}
