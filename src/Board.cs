@@ -996,7 +996,7 @@ private void ShowSmallBanner()
 	}
 	
 	public void MoveGem(Gem gemToMove, Vector3 toPos, Vector3 fromPos) {
-		Vector3 centerPoint = (fromPos - toPos)*.5f;
+		Vector3 centerPoint = (fromPos + toPos)*.5f;
 		centerPoint -= new Vector3(0,0,0.1f);
 		Vector3 fromPointRelCenter = fromPos - centerPoint;
 		Vector3 toPointRelCenter = toPos - centerPoint;
@@ -1006,7 +1006,7 @@ private void ShowSmallBanner()
 	}
 	
 	public void MoveNegGem(Gem gemToMove, Vector3 toPos, Vector3 fromPos) {
-		Vector3 centerPoint = (fromPos - toPos)*.5f;
+		Vector3 centerPoint = (fromPos + toPos)*.5f;
 		centerPoint -= new Vector3(0,0,-0.1f);
 		Vector3 fromPointRelCenter = fromPos - centerPoint;
 		Vector3 toPointRelCenter = toPos - centerPoint;

@@ -53,6 +53,7 @@ public class BuyDialog : MonoBehaviour {
     public void ShowStopCompit()
     {
         stopCompitWindow.SetActive(true);
+        GameControl.control.ActivateGems(false);
     }
 
     public void StopCompitOk()

@@ -12,9 +12,9 @@ public class ClickToLoadAsync : MonoBehaviour
 
     public void ClickAsync(int level)
     {
-        // Clicks do nothing while the game is inactive. The level panel's minLevel is copied into
-        // menulevel before the scene changes.
-        if (GameControl.control.isgameactive)
+        // Clicks do nothing while the game is inactive or a load is in progress. The level panel's
+        // minLevel is copied into menulevel before the scene changes.
+        if (GameControl.control.isgameactive && async == null)
         {
             GameControl.control.menulevel = GameObject.Find("LevelPanel").GetComponent<LevelGrid>().minLevel;
             StartCoroutine(LoadLevelWithBar(level)); 

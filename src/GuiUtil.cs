@@ -6,7 +6,7 @@ public static class GuiUtil {
 	public static Vector2 MiddleBottom( RectTransform r ) {
 		Vector3[] corners = new Vector3[4];
 		r.GetWorldCorners(corners);
-		return new Vector2( (corners[0].x + corners[1].x)/2, corners[2].y);
+		return new Vector2( (corners[0].x + corners[3].x)/2, corners[0].y);
 	}
 	
 	public static float GUIcenterX( ) {

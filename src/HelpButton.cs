@@ -71,7 +71,7 @@ public class HelpButton : MonoBehaviour
         showturn.SetActive(b);
     }
 
-    void Awake()
+    void OnEnable()
     {
         Board.board.OnTurnBegan += TurnBegan;
     }

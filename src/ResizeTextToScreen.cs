@@ -51,7 +51,7 @@ public class ResizeTextToScreen : MonoBehaviour {
 	
 	private void OnEnable() {
 		// An exception here, for example when no LadscapeToPortrait instance exists yet, is
-		// swallowed. Start subscribes again.
+		// swallowed. Start subscribes then, once.
 		try{
 			LadscapeToPortrait.landscapeToPortrait.OnTransform+=DoIt;
 			DoIt (LadscapeToPortrait.landscapeToPortrait.isLandscape);
@@ -69,6 +69,7 @@ public class ResizeTextToScreen : MonoBehaviour {
 	
 	
 	
+		LadscapeToPortrait.landscapeToPortrait.OnTransform-=DoIt;
 		LadscapeToPortrait.landscapeToPortrait.OnTransform+=DoIt;
 		DoIt (LadscapeToPortrait.landscapeToPortrait.isLandscape);
 	

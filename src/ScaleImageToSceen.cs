@@ -67,6 +67,18 @@ public class ScaleImageToSceen : MonoBehaviour {
 			y = gameObject.GetComponent<RectTransform>().anchoredPosition.y * lastscale;
 			gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2 (gameObject.GetComponent<RectTransform>().anchoredPosition.x, y);
 		}
+		
+		// In portrait the width is divided and the height multiplied. For example, 200×100
+		// with a factor of 2 becomes 100×200. It follows the restore above, so a delayed call keeps it.
+		if (portraitfactor!=1f && !keepSizePortrait) {
+			if (!LadscapeToPortrait.landscapeToPortrait.isLandscape) {
+				
+				x = gameObject.GetComponent<RectTransform>().sizeDelta.x / portraitfactor;
+				y = gameObject.GetComponent<RectTransform>().sizeDelta.y * portraitfactor;
+				
+				gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2 (x, y);
+			}
+		}
 
 	}
 	
@@ -74,20 +86,6 @@ public class ScaleImageToSceen : MonoBehaviour {
 		if (!keepSizePortrait) {
 			if (delay==0) ScaleImage();
 				else Invoke ("ScaleImage", delay);
-		
-			// In portrait the width is divided and the height multiplied. For example, 200×100
-			// with a factor of 2 becomes 100×200.
-			if (portraitfactor!=1f) {
-				if (!b) {
-					
-					float x,y;
-					
-					x = gameObject.GetComponent<RectTransform>().sizeDelta.x / portraitfactor;
-					y = gameObject.GetComponent<RectTransform>().sizeDelta.y * portraitfactor;
-					
-					gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2 (x, y);
-				}
-			}
 		}
 	}
 	
@@ -107,6 +105,7 @@ public class ScaleImageToSceen : MonoBehaviour {
 	}
 	
 	private void Start() {
+		LadscapeToPortrait.landscapeToPortrait.OnTransform-=DoIt;
 		LadscapeToPortrait.landscapeToPortrait.OnTransform+=DoIt;
 		DoIt (LadscapeToPortrait.landscapeToPortrait.isLandscape);
 		

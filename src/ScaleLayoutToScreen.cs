@@ -73,6 +73,7 @@ public class ScaleLayoutToScreen : MonoBehaviour {
 	}
 	
 	private void Start() {
+		LadscapeToPortrait.landscapeToPortrait.OnTransform-=DoIt;
 		LadscapeToPortrait.landscapeToPortrait.OnTransform+=DoIt;
 		
 		if (!initialDone) DoInitial();

@@ -320,18 +320,35 @@ public class JobTests
 		Assert.Equal("TurnsPortrait", Find("TurnsImage").GetComponent<Image>().sprite.name);
 		Assert.Equal(26, Find("TurnsLeftUI").GetComponent<Text>().fontSize);
 		Assert.NotNull(Find("MenuButton"));
+		LayoutElement down = Find("DownPanel").GetComponent<LayoutElement>();
 		p.Do("click ShopButton", "wait 3");
 		Assert.NotNull(Find("Item1"));
-		p.Do("click BackFromShop", "wait 3");
+		p.Do("screen 1920 1080", "wait 0.1");
+		Assert.Equal(80f, down.preferredHeight);
+		p.Do("screen 720 1280", "wait 0.1", "click BackFromShop", "wait 3");
 		p.Do("screen 1920 1080", "wait 0.1");
 		Assert.Equal(new Vector3(0, -2.65f, -10), Camera.main.transform.position);
 		Assert.Same(Find("LandscapePanel").transform, Find("LevelName").transform.parent);
 		Assert.Equal("TurnsLandscape", Find("TurnsImage").GetComponent<Image>().sprite.name);
 		Assert.Equal(32, Find("TurnsLeftUI").GetComponent<Text>().fontSize);
-		Assert.Equal(120f, Find("DownPanel").GetComponent<LayoutElement>().preferredHeight);
+		Assert.Equal(120f, down.preferredHeight);
+		GameObject tip = new GameObject("Tip");
+		RectTransform tipRect = tip.AddComponent<RectTransform>();
+		tip.transform.parent = Find("Canvas").transform;
+		ScaleImageToSceen tipScale = tip.AddComponent<ScaleImageToSceen>();
+		tipScale.delay = 0.05f;
+		tipScale.portraitfactor = 2;
 		p.Do("screen 720 1280", "wait 0.1");
 		Assert.Equal(new Vector3(1.11f, -2.95f, -11.2f), Camera.main.transform.position);
 		Assert.NotNull(Find("PortraitTip"));
+		Assert.Equal(new Vector2(50, 200), tipRect.sizeDelta);
+		Assert.Equal(new Vector2(360, 540), GuiUtil.MiddleBottom(tipRect));
+		Text turns = Find("TurnsLeftUI").GetComponent<Text>();
+		tip.SetActive(false);
+		turns.gameObject.SetActive(false);
+		p.Do("screen 1920 1080", "wait 0.1");
+		Assert.Equal(new Vector2(50, 200), tipRect.sizeDelta);
+		Assert.Equal(26, turns.fontSize);
 	}
 
 	[Fact]
